@@ -1,0 +1,56 @@
+using System;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using System.Diagnostics;
+
+namespace Design
+{
+    static class Program
+    {
+        /// <summary>
+        /// 应用程序的主入口点。
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            // The form is created before the try so that it can still run after a registry error.
+            EditorForm htmlForm = new EditorForm();
+
+            try
+            {
+                RegistryKey myRegKey = Registry.CurrentUser;
+                // Any missing key in this chain makes OpenSubKey return null, and the next call
+                // throws; the catch then shows the error and the editor still opens.
+                RegistryKey softRegKey = myRegKey.OpenSubKey("Software").OpenSubKey("AbotGroupMailPro").OpenSubKey("AbotGroupMailPro").OpenSubKey("Settings");
+                htmlForm.BodyEmailEcoding = (string)(softRegKey.GetValue("ToHtmlDesignCharset"));
+                // An empty or missing charset falls back to GB2312.
+                if (htmlForm.BodyEmailEcoding == null || htmlForm.BodyEmailEcoding == "")
+                {
+                    htmlForm.BodyEmailEcoding = "GB2312";
+                }
+                string isOpen = (string)(softRegKey.GetValue("HtmlDesignOpen"));
+                // A missing, empty or "Off" value opens the website instead of the editor, and the
+                // return skips Application.Run.
+                if (isOpen == null || isOpen == "" || isOpen == "Off")
+                {
+                    ProcessStartInfo info = new ProcessStartInfo();
+                    info.FileName = "iexplore";
+                    info.Arguments = "http://groupmail.example";
+                    info.WindowStyle = ProcessWindowStyle.Normal;
+                    info.CreateNoWindow = false;
+                    Process.Start(info);
+                    return;
+                }
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show(e.ToString());
+            }
+
+            htmlForm.StartPosition = FormStartPosition.CenterScreen; //设置窗体的启动位置
+            Application.Run(htmlForm);
+        }
+    }
+}
