@@ -21,16 +21,15 @@ namespace Design
             try
             {
                 RegistryKey myRegKey = Registry.CurrentUser;
-                // Any missing key in this chain makes OpenSubKey return null, and the next call
-                // throws; the catch then shows the error and the editor still opens.
-                RegistryKey softRegKey = myRegKey.OpenSubKey("Software").OpenSubKey("AbotGroupMailPro").OpenSubKey("AbotGroupMailPro").OpenSubKey("Settings");
-                htmlForm.BodyEmailEcoding = (string)(softRegKey.GetValue("ToHtmlDesignCharset"));
+                // A missing key leaves softRegKey null, so both values read as missing.
+                using RegistryKey softRegKey = myRegKey.OpenSubKey(@"Software\AbotGroupMailPro\AbotGroupMailPro\Settings");
+                htmlForm.BodyEmailEcoding = (string)(softRegKey?.GetValue("ToHtmlDesignCharset"));
                 // An empty or missing charset falls back to GB2312.
                 if (htmlForm.BodyEmailEcoding == null || htmlForm.BodyEmailEcoding == "")
                 {
                     htmlForm.BodyEmailEcoding = "GB2312";
                 }
-                string isOpen = (string)(softRegKey.GetValue("HtmlDesignOpen"));
+                string isOpen = (string)(softRegKey?.GetValue("HtmlDesignOpen"));
                 // A missing, empty or "Off" value opens the website instead of the editor, and the
                 // return skips Application.Run.
                 if (isOpen == null || isOpen == "" || isOpen == "Off")
