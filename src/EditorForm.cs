@@ -14,6 +14,7 @@ namespace Design
         public EditorForm()
         {
             Body.Multiline = true;
+            Body.MaxLength = int.MaxValue;
             Body.ScrollBars = ScrollBars.Both;
             Body.Dock = DockStyle.Fill;
             MenuStrip menu = new MenuStrip();
