@@ -20,9 +20,8 @@ namespace Design
 
             try
             {
-                RegistryKey myRegKey = Registry.CurrentUser;
                 // A missing key leaves softRegKey null, so both values read as missing.
-                using RegistryKey softRegKey = myRegKey.OpenSubKey(@"Software\AbotGroupMailPro\AbotGroupMailPro\Settings");
+                using RegistryKey softRegKey = Registry.CurrentUser.OpenSubKey(@"Software\AbotGroupMailPro\AbotGroupMailPro\Settings");
                 htmlForm.BodyEmailEcoding = (string)(softRegKey?.GetValue("ToHtmlDesignCharset"));
                 // An empty or missing charset falls back to GB2312.
                 if (htmlForm.BodyEmailEcoding == null || htmlForm.BodyEmailEcoding == "")
