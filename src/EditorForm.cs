@@ -8,7 +8,7 @@ namespace Design
 {
     public class EditorForm : Form
     {
-        public string BodyEmailEcoding = "GB2312";
+        public string BodyEmailEncoding = "GB2312";
         public TextBox Body = new TextBox();
 
         public EditorForm()
@@ -40,7 +40,7 @@ namespace Design
 
         public void SaveFile(string path)
         {
-            File.WriteAllBytes(path, Encoding.GetEncoding(BodyEmailEcoding).GetBytes(Body.Text));
+            File.WriteAllBytes(path, Encoding.GetEncoding(BodyEmailEncoding).GetBytes(Body.Text));
         }
 
         public void InsertLink(string url)

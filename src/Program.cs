@@ -22,11 +22,11 @@ namespace Design
             {
                 // A missing key leaves softRegKey null, so both values read as missing.
                 using RegistryKey softRegKey = Registry.CurrentUser.OpenSubKey(@"Software\AbotGroupMailPro\AbotGroupMailPro\Settings");
-                htmlForm.BodyEmailEcoding = (string)(softRegKey?.GetValue("ToHtmlDesignCharset"));
+                htmlForm.BodyEmailEncoding = (string)(softRegKey?.GetValue("ToHtmlDesignCharset"));
                 // An empty or missing charset falls back to GB2312.
-                if (htmlForm.BodyEmailEcoding == null || htmlForm.BodyEmailEcoding == "")
+                if (htmlForm.BodyEmailEncoding == null || htmlForm.BodyEmailEncoding == "")
                 {
-                    htmlForm.BodyEmailEcoding = "GB2312";
+                    htmlForm.BodyEmailEncoding = "GB2312";
                 }
                 string isOpen = (string)(softRegKey?.GetValue("HtmlDesignOpen"));
                 // A missing, empty or "Off" value opens the website instead of the editor, and the

@@ -29,7 +29,7 @@ namespace Design.Tests
             Application.Idle += idle;
             typeof(EditorForm).Assembly.EntryPoint.Invoke(null, null);
             Application.Idle -= idle;
-            Assert.Equal(expected, opened?.BodyEmailEcoding);
+            Assert.Equal(expected, opened?.BodyEmailEncoding);
         }
 
         [Fact]
